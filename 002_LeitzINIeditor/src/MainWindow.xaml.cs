@@ -472,7 +472,8 @@ namespace Leitz_INI_editor
         /// </summary>
         private void setElementStates(object sender, RoutedEventArgs e)
         {
-
+            // The volcomp file name is only needed, and only editable, for a type other than None.
+            txtVolcompFileName.IsEnabled = (cmbVolcomp_Type.SelectedIndex != 0);
         }
     }
 }
