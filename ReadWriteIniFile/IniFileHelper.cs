@@ -20,7 +20,7 @@ namespace ReadWriteIniFile
             {
                 return defaultValue;
             }
-            List<string> lines = new List<string>(File.ReadAllLines(fileName));
+            string[] lines = File.ReadAllLines(fileName);
             int sectionEnd;
             int index = findKey(lines, section, key, out sectionEnd);
             if (index < 0)
@@ -75,7 +75,7 @@ namespace ReadWriteIniFile
         /// index after the section's last line that is not blank, or -1 where there is no such
         /// section.
         /// </summary>
-        private static int findKey(List<string> lines, string section, string key, out int sectionEnd)
+        private static int findKey(IList<string> lines, string section, string key, out int sectionEnd)
         {
             bool inSection = false;
             sectionEnd = -1;
