@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.IO;
+using System.Linq;
 using ReadWriteIniFile;
 
 namespace Leitz_INI_editor
@@ -22,8 +23,8 @@ namespace Leitz_INI_editor
             int i;
             InitializeComponent();
 
-            // Items are boxed ints, not strings. readINIfile and loadDefaultValues select by int,
-            // which matches these items by value. A string such as "1" would match nothing.
+            // Items are boxed ints, not strings. loadDefaultValues selects by int, which matches
+            // these items by value; readINIfile selects the item whose text the file holds.
             for (i = 1; i < 9; i++)
             {
                 cmbController_SerialPort.Items.Add(i);
@@ -72,14 +73,14 @@ namespace Leitz_INI_editor
                 loadDefaultValues();
                 return;
             }
-            // Logging must be an integer from 0 to 10 to select an entry in the list.
-            cmbLoggingLevel.SelectedValue = int.Parse(tgtString);
+            // Logging must be an integer from 0 to 10 to select its entry; any other value selects 8.
+            selectItem(cmbLoggingLevel, tgtString, 8);
             tgtString = ReadWriteIniFile.IniFileHelper.ReadValue("CMM", "CommPort", fileName, "");
             if (tgtString == "")
             {
                 tgtString = "1";
             }
-            cmbController_SerialPort.SelectedValue = int.Parse(tgtString);
+            selectItem(cmbController_SerialPort, tgtString, 1);
             tgtString = ReadWriteIniFile.IniFileHelper.ReadValue("CMM", "IP_Hostname", fileName, "");
             txtControllerAddress.Text = tgtString;
 
@@ -98,15 +99,15 @@ namespace Leitz_INI_editor
             {
                 tgtString = "0";
             }
-            // The value must be 0, 90, 180 or 270 to match an item; btnSave writes the same int
-            // back as text.
-            cmbProbeHead_SystemRotation.SelectedItem = int.Parse(tgtString);
+            // The value must be 0, 90, 180 or 270 to match an item, else 180 is selected; btnSave
+            // writes the int back as text.
+            selectItem(cmbProbeHead_SystemRotation, tgtString, 180);
             tgtString = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "WristOrientation", fileName, "");
             if (tgtString == "")
             {
                 tgtString = "0";
             }
-            cmbProbeHead_WristOrientation.SelectedItem = tgtString;
+            selectItem(cmbProbeHead_WristOrientation, tgtString, "-Z+Y");
 
             string tst;
             tgtString = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "IsMoveableHead", fileName, "");
@@ -167,6 +168,15 @@ namespace Leitz_INI_editor
             txtZeroOffsetY.Text = tgtString;
             tgtString = ReadWriteIniFile.IniFileHelper.ReadValue("ZeroOffset", "Zoffset", fileName, "");
             txtZeroOffsetZ.Text = tgtString;
+        }
+
+        /// <summary>
+        /// Selects the item whose text is the file's value, or defaultItem where no item has that
+        /// text, so that btnSave always finds a selection to write.
+        /// </summary>
+        private static void selectItem(ComboBox box, string value, object defaultItem)
+        {
+            box.SelectedItem = box.Items.Cast<object>().FirstOrDefault(item => item.ToString() == value) ?? defaultItem;
         }
 
 
@@ -290,7 +300,7 @@ namespace Leitz_INI_editor
                     return false;
                 }
 
-                tempdbl = Double.Parse(txtSystemParameters_CMMNumber.Text);
+                tempdbl = int.Parse(txtSystemParameters_CMMNumber.Text);
                 if (tempdbl <= 0 | tempdbl > 999999)
                 {
                     MessageBox.Show("Invalid data entered for CMM Number (6 numeric digits)", "TALTANIX INI File Creator", MessageBoxButton.OK, MessageBoxImage.Warning);
