@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.IO;
+using System.Linq;
 
 namespace LK_INI_editor
 {
@@ -74,9 +75,8 @@ namespace LK_INI_editor
                 loadDefaultValues();
                 return;
             }
-            // The logging items are boxed ints, so the text must be parsed to int for
-            // SelectedValue to match one; only 0 to 10 select an entry.
-            cmbLoggingLevel.SelectedValue = int.Parse(temp);
+            // Only 0 to 10 select their entry; any other value selects 8.
+            selectItem(cmbLoggingLevel, temp, 8);
             temp = ReadWriteIniFile.IniFileHelper.ReadValue("CMM", "controllerType", fileName, "");
             // Any value other than "lk2000" in any case, including a missing one, selects
             // Autodetect.
@@ -88,15 +88,15 @@ namespace LK_INI_editor
             else chkSystemParameters_UseLKVolcomp.IsChecked=false;
 
             temp = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "SystemRotation", fileName, "");
-            // A missing rotation falls back to 0, the first entry.
+            // A missing rotation falls back to 0, the first entry; one that matches no entry to 270.
             if(temp=="") temp="0";
-            cmbProbeHead_SystemRotation.SelectedItem=int.Parse(temp);
+            selectItem(cmbProbeHead_SystemRotation, temp, 270);
 
             temp = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "WristOrientation", fileName, "");
             // A missing wrist orientation becomes "0", which matches none of the four entries, so
-            // no entry is selected.
+            // "-Z+X" is selected, as for any other value that matches none.
             if (temp == "") temp = "0";
-            cmbProbeHead_WristOrientation.SelectedItem = temp;
+            selectItem(cmbProbeHead_WristOrientation, temp, "-Z+X");
 
             string temp2 = "";
             string temp3 = "";
@@ -163,6 +163,15 @@ namespace LK_INI_editor
 
 
 
+        }
+
+        /// <summary>
+        /// Select the item whose text is the file's value, or defaultItem where no item has that
+        /// text, so that btnSave always finds a selection to write.
+        /// </summary>
+        private static void selectItem(ComboBox box, string value, object defaultItem)
+        {
+            box.SelectedItem = box.Items.Cast<object>().FirstOrDefault(item => item.ToString() == value) ?? defaultItem;
         }
 
         /// <summary>
@@ -261,7 +270,7 @@ namespace LK_INI_editor
                 }
 
 
-                junk = Double.Parse(txtSystemParameters_CMMNumber.Text);
+                junk = int.Parse(txtSystemParameters_CMMNumber.Text);
                 if (junk <= 0 | junk > 999999) { MessageBox.Show("Invalid data entered for CMM Number (6 numeric digits)", "TALTANIX INI File Creator", MessageBoxButton.OK, MessageBoxImage.Warning); return false; }
 
             }
