@@ -26,7 +26,7 @@ namespace Mitutoyo_INI_editor
 
             // Items are boxed ints, so SelectedItem and SelectedValue match by int equality.
             // Reading "9600" selects the item at index 5, and a rate outside this list selects
-            // nothing.
+            // 9600, as loadDefaultValues does.
             cmbProbeHead_BaudRate.Items.Add(300);               //   0
             cmbProbeHead_BaudRate.Items.Add(600);               //   1
             cmbProbeHead_BaudRate.Items.Add(1200);              //   2
@@ -47,13 +47,13 @@ namespace Mitutoyo_INI_editor
             }
 
             // These items are strings, so the stored WristOrientation text must match one of them
-            // exactly to be selected.
+            // exactly to be selected; otherwise "-Z-Y" is.
             cmbProbeHead_WristOrientation.Items.Add("-Z-X");
             cmbProbeHead_WristOrientation.Items.Add("-Z-Y");
             cmbProbeHead_WristOrientation.Items.Add("-Z+X");
             cmbProbeHead_WristOrientation.Items.Add("-Z+Y");
 
-            // Rotation items are ints, matched against the parsed file value.
+            // Rotation items are ints, matched against the file value's text.
             cmbProbeHead_SystemRotation.Items.Add(0);
             cmbProbeHead_SystemRotation.Items.Add(90);
             cmbProbeHead_SystemRotation.Items.Add(180);
@@ -80,7 +80,7 @@ namespace Mitutoyo_INI_editor
                 loadDefaultValues();
                 return;
             }
-            cmbLoggingLevel.SelectedValue = int.Parse(tmpStr); 
+            selectItem(cmbLoggingLevel, tmpStr, 8);
             
             tmpStr = ReadWriteIniFile.IniFileHelper.ReadValue("CMM", "controllerType", fileName, "");
             // Both comparisons ignore case. If the value is neither "ucxxx" nor "gpib", both
@@ -96,7 +96,7 @@ namespace Mitutoyo_INI_editor
             {
                 tmpStr = "0";
             }            
-            cmbGPIBAddress.SelectedValue = int.Parse(tmpStr);
+            selectItem(cmbGPIBAddress, tmpStr, 15);
                         
             tmpStr = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "portType", fileName, "");
             radProbeHead_RS232.IsChecked = (tmpStr.ToLower()=="rs232");
@@ -107,28 +107,28 @@ namespace Mitutoyo_INI_editor
             {
                 tmpStr = "0";
             }            
-            cmbProbeHead_BaudRate.SelectedItem = int.Parse(tmpStr);
+            selectItem(cmbProbeHead_BaudRate, tmpStr, 9600);
 
             tmpStr = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "GPIBAddress", fileName, "");
             if (tmpStr == "")
             {
                 tmpStr = "0";
             }            
-            cmbProbeHead_GPIBAddress.SelectedItem = int.Parse(tmpStr);
+            selectItem(cmbProbeHead_GPIBAddress, tmpStr, 4);
 
             tmpStr = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "SystemRotation", fileName, "");            
             if (tmpStr == "")
             {
                 tmpStr = "0";
             }
-            cmbProbeHead_SystemRotation.SelectedItem = int.Parse(tmpStr);
+            selectItem(cmbProbeHead_SystemRotation, tmpStr, 180);
 
             tmpStr = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "WristOrientation", fileName, "");            
             if (tmpStr == "")
             {
                 tmpStr = "0";
             }
-            cmbProbeHead_WristOrientation.SelectedItem = tmpStr;
+            selectItem(cmbProbeHead_WristOrientation, tmpStr, "-Z-Y");
 
             string tmpStr2 = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "IsMoveableHead", fileName, "");
             string tmpStr3 = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "PHType", fileName, "");
@@ -212,6 +212,15 @@ namespace Mitutoyo_INI_editor
             tmpStr = ReadWriteIniFile.IniFileHelper.ReadValue("ZeroOffset", "Zoffset", fileName, "");
             txtZeroOffsetZ.Text = tmpStr;
             
+        }
+
+        /// <summary>
+        /// Selects the item whose text is the file's value, or defaultItem where no item has that
+        /// text, so that btnSave always finds a selection to write.
+        /// </summary>
+        private static void selectItem(ComboBox box, string value, object defaultItem)
+        {
+            box.SelectedItem = box.Items.Cast<object>().FirstOrDefault(item => item.ToString() == value) ?? defaultItem;
         }
 
         /// <summary>
@@ -375,7 +384,7 @@ namespace Mitutoyo_INI_editor
                     MessageBox.Show("Invalid data entered for CMM Number (6 numeric digits)", "TALTANIX INI File Creator", MessageBoxButton.OK, MessageBoxImage.Warning);
                     return false;
                 }
-                tmpDbl = double.Parse(txtSystemParameters_CMMNumber.Text);
+                tmpDbl = int.Parse(txtSystemParameters_CMMNumber.Text);
                 // After the length check, this rejects zero and negatives, so "000000" and
                 // "-12345" fail.
                 if (tmpDbl<=0.0 | tmpDbl>999999.0)
