@@ -109,14 +109,14 @@ namespace Leitz_INI_editor
             }
             selectItem(cmbProbeHead_WristOrientation, tgtString, "-Z+Y");
 
-            string tst;
+            string phType;
             tgtString = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "IsMoveableHead", fileName, "");
-            tst = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "PHType", fileName, "");
+            phType = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "PHType", fileName, "");
             // Fixed needs both PHType "0" and IsMoveableHead false; anything else first checks
             // Manual. The PH9/PH10 checks come after it on purpose: the four radio buttons share
             // one parent panel, so checking PH9 or PH10 unchecks Manual. This mirrors the pairs
             // written in btnSave.
-            if (tst == "0" & tgtString.ToLower() == "false")
+            if (phType == "0" & tgtString.ToLower() == "false")
             {
                 radProbeHead_Fixed.IsChecked = true;
             }
@@ -124,11 +124,11 @@ namespace Leitz_INI_editor
             {
                 radProbeHead_Manual.IsChecked = true;
             }
-            if (tst == "9")
+            if (phType == "9")
             {
                 radProbeHead_PH9.IsChecked = true;
             };
-            if (tst == "10")
+            if (phType == "10")
             {
                 radProbeHead_PH10.IsChecked = true;
             };

@@ -98,17 +98,17 @@ namespace LK_INI_editor
             if (temp == "") temp = "0";
             selectItem(cmbProbeHead_WristOrientation, temp, "-Z+X");
 
-            string temp2 = "";
-            string temp3 = "";
-            temp2 = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "IsMoveableHead", fileName, "");
-            temp3 = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "PHType", fileName, "");
+            string isMoveableHead = "";
+            string phType = "";
+            isMoveableHead = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "IsMoveableHead", fileName, "");
+            phType = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "PHType", fileName, "");
             // Fixed needs PHType "0" and IsMoveableHead false; anything else checks Manual first,
             // and a PHType of "9" or "10" then checks PH9 or PH10, which unchecks Manual through
             // the shared group. This mirrors the pairs written on save.
-            if (temp3 == "0" && temp2.ToLower() == "false") { radProbeHead_Fixed.IsChecked=true; }
+            if (phType == "0" && isMoveableHead.ToLower() == "false") { radProbeHead_Fixed.IsChecked=true; }
             else { radProbeHead_Manual.IsChecked=true; }
-            if (temp3 == "9")  { radProbeHead_PH9.IsChecked=true; }
-            if (temp3 == "10") { radProbeHead_PH10.IsChecked=true; }
+            if (phType == "9")  { radProbeHead_PH9.IsChecked=true; }
+            if (phType == "10") { radProbeHead_PH10.IsChecked=true; }
 
             temp = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeOffset", "Xoffset", fileName, "");
             txtProbeHead_ProbeOffsetX.Text = temp;

@@ -130,15 +130,15 @@ namespace Mitutoyo_INI_editor
             }
             selectItem(cmbProbeHead_WristOrientation, tmpStr, "-Z-Y");
 
-            string tmpStr2 = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "IsMoveableHead", fileName, "");
-            string tmpStr3 = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "PHType", fileName, "");
+            string isMoveableHead = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "IsMoveableHead", fileName, "");
+            string phType = ReadWriteIniFile.IniFileHelper.ReadValue("ProbeHead", "PHType", fileName, "");
 
             // Order matters here. Anything other than PHType "0" with IsMoveableHead "False" first
             // checks Manual. PH9 or PH10 then overrides it, because all four radios share the
             // ProbeHeadType group and checking one unchecks the rest. For example, PHType "9" with
             // "True" ends on PH9, and PHType "0" with "True" ends on Manual. This is the inverse
             // of the pairs written in btnSave.
-            if ((tmpStr3 == "0") && (tmpStr2.ToLower()=="false"))
+            if ((phType == "0") && (isMoveableHead.ToLower()=="false"))
             {
                 radProbeHead_Fixed.IsChecked = true;
             }
@@ -146,11 +146,11 @@ namespace Mitutoyo_INI_editor
             {
                 radProbeHead_Manual.IsChecked = true;
             }
-            if (tmpStr3 == "9")
+            if (phType == "9")
             {
                 radProbeHead_PH9.IsChecked = true;
             }
-            if (tmpStr3 == "10")
+            if (phType == "10")
             {
                 radProbeHead_PH10.IsChecked = true;
             }
